@@ -1,0 +1,38 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// Tests share the engine's static state (objects, PlayerPrefs, Lean Touch events), so they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts the game afresh from host/, in scene 0, and plays it with the host's commands.</summary>
+public abstract class GameTest
+{
+    protected readonly StringWriter output = new StringWriter();
+
+    protected GameTest()
+    {
+        Console.SetError(TextWriter.Null);
+        Console.SetOut(output);
+        Commands.Start();
+    }
+
+    protected static void Run(params string[] lines)
+    {
+        foreach (var line in lines) Commands.Execute(line);
+    }
+
+    protected static T Live<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
+
+    protected static int Pref(string key) { return PlayerPrefs.GetInt(key); }
+
+    protected static bool Shown(string name) { return Find(name) != null; }
+
+    /// <summary>The active object of that name.</summary>
+    protected static GameObject Find(string name)
+    {
+        foreach (var go in Engine.World()) if (go.name == name && go.activeInHierarchy) return go;
+        return null;
+    }
+}
