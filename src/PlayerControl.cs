@@ -251,13 +251,15 @@ public class PlayerControl : MonoBehaviour
 		}
 
 		/// <summary>
-		/// Only raises the reload state. The magazine is refilled later, in AnimComplete.
+		/// Raises the reload state for reloadTime, the delay-attack gear's time, then refills the
+		/// magazine through AnimComplete.
 		/// </summary>
 		IEnumerator ReloadAmmo ()
 		{
 			isReloading = true;
 			charAnim.SetBool (TAGS.reloadAnim, true);
-			yield return new WaitForSeconds (0f);	
+			yield return new WaitForSeconds (reloadTime);
+			AnimComplete ();
 		}
 
 		public void AnimComplete()

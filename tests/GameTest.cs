@@ -27,6 +27,14 @@ public abstract class GameTest
 
     protected static int Pref(string key) { return PlayerPrefs.GetInt(key); }
 
+    protected static int Scene { get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex; } }
+
+    /// <summary>Runs frames until the condition holds, for at most the given seconds.</summary>
+    protected static void RunUntil(Func<bool> done, float seconds = 30)
+    {
+        for (int i = 0; i < seconds * 60 && !done(); i++) Commands.Frames(1);
+    }
+
     protected static bool Shown(string name) { return Find(name) != null; }
 
     /// <summary>The active object of that name.</summary>
