@@ -270,4 +270,306 @@ public class RunTests : GameTest
         Run("seconds 1");
         Assert.True(Z > 4);
     }
+
+    static void Win(int mission, System.Action<GameManager> almost, System.Action<GameManager> meet)
+    {
+        Play(mission);
+        almost(Manager);
+        Run("frames 2");
+        Assert.False(Manager.isPlayerWin);
+        meet(Manager);
+        Run("frames 2");
+        Assert.True(Manager.isPlayerWin && !Manager.gameStatus);
+        Assert.Equal(0.2f, Time.timeScale);
+        if (mission < 10) Assert.Equal(1, Pref("mission" + (mission + 1)));
+    }
+
+    [Fact]
+    public void MissionOneIsWonAfterTwoMinutesOverMoreThanOneSegment()
+    {
+        Play(1);
+        Run("seconds 119");
+        Assert.False(Manager.isPlayerWin);
+        Run("seconds 1.5");
+        Assert.True(Manager.isPlayerWin);
+        Assert.Equal(1, Pref("mission2"));
+        Assert.True(Z > 200);
+        Assert.Equal(Scenes.Road, Player.transform.position.y, 3);
+        Run("seconds 3.5");
+        Assert.True(Shown("DialogComplete"));
+        Assert.Contains("audio: play complete music", output.ToString());
+    }
+
+    [Fact]
+    public void MissionsOfCountsAreWonOnceEveryCountIsMet()
+    {
+        Win(2, m => { m.jumpCounter = 20; m.slideCounter = 19; }, m => m.slideCounter = 20);
+        Win(3, m => m.counterKillMonster = 4, m => m.counterKillMonster = 5);
+        Win(4, m => { m.counterCoinMission = 30; m.counterKillMonster = 2; }, m => m.counterKillMonster = 3);
+        Win(5, m => m.counterKillMonster = 4, m => m.isGetSpecialItem = true);
+        Win(8, m => { m.counterCoinMission = 39; m.counterKillMonster = 10; }, m => m.counterCoinMission = 40);
+        Win(10, m => { m.isGetSpecialItem = true; m.counterKillMonster = 10; }, m => m.counterKillMonster = 11);
+    }
+
+    [Fact]
+    public void MissionsAreNotWonInsideAShootZone()
+    {
+        Play(3);
+        Teleport(59);
+        Run("seconds 1");
+        Manager.counterKillMonster = 5;
+        Run("frames 2");
+        Assert.False(Manager.isPlayerWin);
+    }
+
+    [Fact]
+    public void MissionSixIsLostByAMagnetCoinInTheFirstMinute()
+    {
+        Play(6);
+        Manager.counterCoinMagnet = 1;
+        Run("frames 2");
+        Assert.True(Manager.loseSoon && !Manager.isPlayerWin && !Manager.gameStatus);
+        Run("seconds 3.5");
+        Assert.True(Shown("DialogFail"));
+    }
+
+    [Fact]
+    public void MissionSixIsWonAfterAMinuteWithFiveKills()
+    {
+        Play(6);
+        foreach (var magnet in GameObject.FindGameObjectsWithTag(TAGS.magnetProps)) magnet.SetActive(false);
+        Manager.counterKillMonster = 5;
+        Run("seconds 59");
+        Assert.False(Manager.isPlayerWin);
+        Run("seconds 2");
+        Assert.True(Manager.isPlayerWin);
+        Assert.Equal(1, Pref("mission7"));
+    }
+
+    [Fact]
+    public void MissionSevenNeedsAnOutfitOtherThanTheDefault()
+    {
+        PlayerPrefs.SetInt(TAGS.isOutfitTwo, 1);
+        Win(7, m => m.counterKillMonster = 11, m => PlayerPrefs.SetInt(TAGS.currentOufit, 2));
+        Win(7, m => { PlayerPrefs.SetInt(TAGS.currentOufit, 2); m.counterKillMonster = 7; }, m => m.counterKillMonster = 8);
+    }
+
+    [Fact]
+    public void MissionNineIsWonByBeatingTheBestTime()
+    {
+        PlayerPrefs.SetFloat(TAGS.bestTimeSurvive, 2f);
+        Play(9);
+        Run("seconds 1.8");
+        Assert.False(Manager.isPlayerWin);
+        Run("seconds 0.4");
+        Assert.True(Manager.isPlayerWin);
+        Assert.Equal(1, Pref("mission10"));
+    }
+
+    [Fact]
+    public void SpecialItemsShowOnMissionFiveAndAllHideOnceOneIsTaken()
+    {
+        Play(1);
+        Assert.Empty(GameObject.FindGameObjectsWithTag(TAGS.specialItems));
+        Play(5);
+        Assert.Equal(2, GameObject.FindGameObjectsWithTag(TAGS.specialItems).Length);
+        PutAhead(TAGS.specialItems);
+        Run("seconds 1");
+        Assert.True(Manager.isGetSpecialItem);
+        Assert.Empty(GameObject.FindGameObjectsWithTag(TAGS.specialItems));
+    }
+
+    [Fact]
+    public void TheRoadGoesOnAndItsPickupsAndMonstersComeBack()
+    {
+        Play();
+        GameObject a = Find("SegmentA"), b = Find("SegmentB"), coin = GameObject.FindWithTag(TAGS.pickupCoin);
+        coin.SetActive(false);
+        Manager.DisableAllEnemy();
+        Teleport(190);
+        Run("seconds 5");
+        Assert.Equal(400f, a.transform.position.z);
+        Assert.Same(b, ZombieLoop._instance.currentMap);
+        Assert.True(coin.activeSelf);
+        Assert.NotNull(GameObject.FindWithTag(TAGS.enemy));
+        Assert.Equal(Manager.randomIndexMagnet.Distinct().Count(), GameObject.FindGameObjectsWithTag(TAGS.magnetProps).Length);
+        Teleport(390);
+        Run("seconds 5");
+        Assert.Equal(new Vector3(0, Scenes.Road, 600), b.transform.position);
+        Assert.Equal(Scenes.Road, Player.transform.position.y, 3);
+    }
+
+    [Fact]
+    public void TopGearGivesTenMagnetsSixSpeedUpsMostHealthAndTheQuickestReload()
+    {
+        Run("load 6");
+        Play();
+        Assert.Equal(10, Manager.randomIndexMagnet.Length);
+        Assert.Equal(6, Manager.randomIndexSpeedUp.Length);
+        Assert.Equal(250f, Player.heathPlayer);
+        Assert.Equal(1.7f, Player.reloadTime);
+    }
+
+    [Fact]
+    public void EachGearLevelHasItsValue()
+    {
+        Play();
+        var values = new System.Collections.Generic.List<string>();
+        for (int level = 0; level <= 5; level++)
+        {
+            Manager.currentMagnetGear = Manager.currentSpeedGear = Manager.currentBloodGear = Manager.currentDelayAttackGear = level;
+            Manager.CheckMagnetGear();
+            Manager.CheckSpeedGear();
+            Manager.CheckBloodGear();
+            Manager.CheckDelayAttackGear();
+            values.Add(string.Join(" ", Manager.randomIndexMagnet.Length, Manager.randomIndexSpeedUp.Length, Player.heathPlayer, Player.reloadTime));
+        }
+        Assert.Equal(new[] { "4 1 100 6.5", "6 2 125 6", "7 3 150 5", "8 4 175 4", "9 5 200 3", "10 6 250 1.7" }, values);
+    }
+
+    [Fact]
+    public void GameManagerButtonsBuyGearAndOutfitsAndWearOnlyOwnedOnes()
+    {
+        Play();
+        for (int i = 0; i < 6; i++) Run("click GameManager.BuyGearChangeSpeed");
+        Run("click GameManager.BuyGearDelayAttack", "click GameManager.BuyGearMagnet", "click GameManager.BuyGearBlood");
+        Assert.Equal(new[] { 5, 1, 1, 1 }, new[] { Pref(TAGS.playerSpeedGear), Pref(TAGS.playerDelayAttackGear), Pref(TAGS.playerMagnetGear), Pref(TAGS.playerBloodGear) });
+        Assert.Equal(125f, Player.heathPlayer);
+        Run("click GameManager.SetCurrentOutfitSet3");
+        Assert.Equal(0, Pref(TAGS.currentOufit));
+        Run("click GameManager.BuyOutFits 2", "click GameManager.SetCurrentOutfitSet3");
+        Assert.Equal(1, Pref(TAGS.isOutfitTwo));
+        Assert.Equal(2, Pref(TAGS.currentOufit));
+        Run("click GameManager.SetCurrentOutFitSet1");
+        Assert.Equal(0, Pref(TAGS.currentOufit));
+    }
+
+    [Fact]
+    public void TheSavedOutfitIsOnMaterialSlotsTwoAndFive()
+    {
+        PlayerPrefs.SetInt(TAGS.currentOufit, 2);
+        Play();
+        var materials = Player.GetComponentsInChildren<Renderer>()[0].sharedMaterials;
+        Assert.Equal(new[] { null, "outfit 3", "outfit 3" }, new[] { materials[1].mainTexture?.name, materials[2].mainTexture.name, materials[5].mainTexture.name });
+        PlayerPrefs.SetInt(TAGS.currentOufit, 0);
+        Run("frames 1");
+        Assert.Equal("outfit default", materials[5].mainTexture.name);
+    }
+
+    [Fact]
+    public void DialogsOpenAndCloseAsTheGameStateCalls()
+    {
+        StartRun(1);
+        Run("click UIManager._DialogButton 1");
+        Assert.True(Shown("DialogSetting"));
+        Run("click UIManager._DialogButton 0");
+        Assert.False(Shown("DialogSetting"));
+        Run("click UIManager._DialogButton 8");
+        Assert.True(Shown("DialogTut") && !Shown("missionObjectiveDialog"));
+        Assert.Equal(0f, Time.timeScale);
+        Run("click UIManager._DialogButton 0");
+        Assert.False(Shown("DialogTut"));
+        Assert.Equal(1f, Time.timeScale);
+        foreach (var (button, dialog) in new[] { (3, "DialogBuyFail"), (4, "DialogComplete"), (5, "DialogFail"), (6, "DialogWatchVideo"), (2, "DialogStore") })
+        {
+            Run("click UIManager._DialogButton " + button);
+            Assert.True(Shown(dialog));
+        }
+        Assert.False(Shown("DialogBuyFail") || Shown("DialogComplete"));
+        Manager.isPlayerDead = true;
+        Run("click UIManager._DialogButton 9");
+        Assert.True(Shown("DialogInfo"));
+        Run("click UIManager._DialogButton 0");
+        Assert.False(Shown("DialogInfo"));
+        Assert.True(Shown("DialogFail"));
+    }
+
+    [Fact]
+    public void PauseStopsTimeAndResumeRestartsIt()
+    {
+        Play();
+        Run("click UIManager.OpenNewPauseMenu");
+        Assert.True(Shown("pauseMenuDialog"));
+        float z = Z;
+        Run("seconds 1");
+        Assert.Equal(z, Z);
+        Run("click UIManager.ClosePauseMenu");
+        Assert.False(Shown("pauseMenuDialog"));
+        Assert.Equal(1f, Time.timeScale);
+        Run("click UIManager._PauseButton");
+        Assert.True(Shown("DialogSetting"));
+        Assert.Equal(0f, Time.timeScale);
+        Run("click UIManager._ResumeButton");
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
+    public void EndRunShowsTheFailDialogAndEndGameGoesBackToTheMissions()
+    {
+        Play();
+        Run("click UIManager._EndRunButton");
+        Assert.True(Shown("DialogFail"));
+        Run("click UIManager.EndGameButton");
+        Assert.Equal(1, Scene);
+        Assert.True(Shown("missionCanvas"));
+        Assert.False(Shown("gamePlayCanvas"));
+        Assert.Null(Live<GameManager>());
+    }
+
+    [Fact]
+    public void RetryLoadsTheRunAgainAndClearsTheResultDialogs()
+    {
+        Play();
+        Run("click UIManager._EndRunButton");
+        var before = Manager;
+        Run("click UIManager.RePlayButton");
+        Assert.True(before == null);
+        Assert.False(Manager.gameStatus);
+        Assert.True(Shown("BeforePlay") && Shown("missionObjectiveDialog"));
+        Run("frames 3");
+        Assert.False(Shown("DialogFail"));
+        Run("tap", "seconds 1");
+        Assert.True(Manager.gameStatus);
+    }
+
+    [Fact]
+    public void TutorialsShowOnceAndTheShootingHintHidesItself()
+    {
+        Play();
+        Run("seconds 3");
+        Assert.True(Shown("tutorialPanel"));
+        Teleport(53);
+        Run("seconds 1");
+        Assert.True(Shown("shootingHint"));
+        Assert.Equal(new[] { 1, 1 }, new[] { Pref("Tutorial"), Pref("Shooter") });
+        Run("seconds 3");
+        Assert.False(Shown("shootingHint"));
+        Play();
+        Run("seconds 3");
+        Assert.False(Shown("tutorialPanel"));
+    }
+
+    [Fact]
+    public void MusicFollowsTheScreensAndItsKeepersStaySingle()
+    {
+        Play();
+        Run("click UIManager._EndRunButton", "click UIManager._Complete", "load 1", "click UIManager._Canvas 1");
+        foreach (var music in new[] { "gameplay", "fail", "complete", "menu" })
+            Assert.Contains("audio: play " + music + " music", output.ToString());
+        Assert.Contains("audio: one shot click", output.ToString());
+        Assert.Equal(new[] { 1, 1, 1 }, new[] { typeof(AudioController), typeof(CompleteMusic), typeof(FailMusic) }
+            .Select(type => Engine.World().Count(g => g.GetComponent(type) != null)));
+    }
+
+    [Fact]
+    public void AdsAndAnalyticsGoThroughTheirStandIns()
+    {
+        Play();
+        Assert.True(Live<VideoReward>().isReviveVideoLoaded);
+        Run("click UIManager.OpenNewPauseMenu");
+        string log = output.ToString();
+        Assert.Contains("ad: interstitial interstitial-gameplay-end shown", log);
+        Assert.Contains("analytics: event Level Progration / Game Pause / 1", log);
+        Assert.Contains("analytics: screen Game Play", log);
+    }
 }
