@@ -368,6 +368,7 @@ public class GameManager : MonoBehaviour
         
         Time.timeScale = 0f;
         playerControl.heathPlayer = heathGearValue;
+        playerControl.SendMessage("StartAgain");
         playerControl.GetComponent<CharacterController>().enabled = true;
         playerControl.GetComponent<Animator>().enabled = true;
 

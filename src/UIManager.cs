@@ -1486,7 +1486,7 @@ public class UIManager : MonoBehaviour
         // CheckMoney reads the level before the upgrade, so it returns the price of the next step.
         // Once a gear reaches level 5 CheckMoney returns 0, but the level < 5 guard below still
         // blocks the purchase.
-        if (PlayerPrefs.GetInt(TAGS.coinHas) > CheckMoney(i))
+        if (PlayerPrefs.GetInt(TAGS.coinHas) >= CheckMoney(i))
         {
 
             if (i == 1)

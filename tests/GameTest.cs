@@ -15,6 +15,7 @@ public abstract class GameTest
     {
         Console.SetError(TextWriter.Null);
         Console.SetOut(output);
+        GameManager.missionSelect = 0;
         Commands.Start();
     }
 

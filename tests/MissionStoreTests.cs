@@ -101,7 +101,7 @@ public class MissionStoreTests : GameTest
     [Fact]
     public void GearPricesRiseEachLevelUpToTheTopOfFive()
     {
-        PlayerPrefs.SetInt(TAGS.coinHas, 2000);
+        PlayerPrefs.SetInt(TAGS.coinHas, 900);
         var paid = new List<int>();
         for (int i = 0; i < 6; i++)
         {
@@ -111,16 +111,17 @@ public class MissionStoreTests : GameTest
         }
         Assert.Equal(new[] { 125, 150, 175, 200, 250, 0 }, paid);
         Assert.Equal(5, Pref(TAGS.playerMagnetGear));
+        Assert.Equal(0, Pref(TAGS.coinHas));
         Assert.Equal("MAX", Ui.textMagnet.text);
     }
 
     [Fact]
     public void TooFewCoinsBuyNothing()
     {
-        PlayerPrefs.SetInt(TAGS.coinHas, 100);
+        PlayerPrefs.SetInt(TAGS.coinHas, 124);
         Run("click UIManager._BuyButton 1");
         Assert.Equal(0, Pref(TAGS.playerDelayAttackGear));
-        Assert.Equal(100, Pref(TAGS.coinHas));
+        Assert.Equal(124, Pref(TAGS.coinHas));
     }
 
     [Fact]

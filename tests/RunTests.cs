@@ -257,11 +257,13 @@ public class RunTests : GameTest
     public void AWatchedVideoRevivesThePlayerOnTheSegment()
     {
         Play();
-        Run("swipe left");
+        Teleport(59);
+        Run("seconds 1");
+        Player.heathPlayer = 5;
         RunUntil(() => Manager.isPlayerDead);
         Run("seconds 4.5", "click UIManager.PlayerPressWatchVideo");
         Assert.Contains("ad: reward video rewarded-revive played through", output.ToString());
-        Assert.Equal(new Vector3(-3, Scenes.Road, 2), Player.transform.position);
+        Assert.Equal(new Vector3(0, Scenes.Road, 2), Player.transform.position);
         Assert.Equal(100f, Player.heathPlayer);
         Assert.Equal(0f, Time.timeScale);
         Run("seconds 2.6");
@@ -269,6 +271,7 @@ public class RunTests : GameTest
         Assert.Equal(1f, Time.timeScale);
         Run("seconds 1");
         Assert.True(Z > 4);
+        Assert.False(Player.inShootZone || Shown("Gun"));
     }
 
     static void Win(int mission, System.Action<GameManager> almost, System.Action<GameManager> meet)

@@ -158,6 +158,12 @@ namespace UnityEngine
         public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
         public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return owner.GetComponentsInChildren(type, includeInactive); }
+
+        /// <summary>Calls the method of that name, private ones too, on every script of the object.</summary>
+        public void SendMessage(string methodName)
+        {
+            foreach (var mb in owner.components.OfType<MonoBehaviour>().ToArray()) Engine.Send(mb, methodName);
+        }
     }
 
     public class Behaviour : Component
