@@ -246,9 +246,9 @@ internal static class Scenes
             var hint = Obj("ShootingTutorialTrigger", segment.transform, 0, 0, 55);
             Box(hint, 2, 9, 4, 1, true);
             hint.AddComponent<ShootinTutorial>().text = shootingHint;
-            Box(Obj("ShootZone", segment.transform, 0, 0, 60, TAGS.shootZone), 2, 9, 4, 20, true, 10);
-            Monster(zombies.transform, TAGS.enemy, TAGS.handHoldRockGolem, 0, 90);
-            Monster(zombies.transform, TAGS.forestEnemy, TAGS.handHoldRockForest, -3, 94);
+            Box(Obj("ShootZone", segment.transform, 0, 0, 60, TAGS.shootZone), 2, 9, 4, 40, true, 20);
+            Monster(zombies.transform, TAGS.enemy, TAGS.handHoldRockGolem, 0, 110);
+            Monster(zombies.transform, TAGS.forestEnemy, TAGS.handHoldRockForest, -3, 114);
         }
         return segment;
     }

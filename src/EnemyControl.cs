@@ -13,7 +13,7 @@ public class EnemyControl : MonoBehaviour
     public bool alreadyThrow;
     public float nextTimeToThrow;
     public float damage = 50f;
-    public float timeBetweenThrows = 2f;
+    public float timeBetweenThrows = 3f;
     public float rockSpeed = 12f;
     public GameObject rockPrefab;
 

@@ -136,7 +136,7 @@ public class RunTests : GameTest
         Assert.True(Player.inShootZone && golem.go);
         Assert.True(Shown("Gun"));
         Assert.Equal(2f, Player.speedMove);
-        Run("seconds 11");
+        Run("seconds 21");
         Assert.False(Player.inShootZone || Shown("Gun") || golem.gameObject.activeSelf);
         Assert.Equal(3f, Player.speedMove);
     }
