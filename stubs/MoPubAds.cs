@@ -4,7 +4,7 @@
 using System;
 using System.Collections.Generic;
 
-public enum MoPubAdPosition { TOP_LEFT, TOP_CENTER, TOP_RIGHT, CENTERED, BOTTOM_LEFT, BOTTOM_CENTER, BOTTOM_RIGHT }
+public enum MoPubAdPosition { TOP_CENTER, BOTTOM_CENTER }
 
 public static class MoPubAds
 {

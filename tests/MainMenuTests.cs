@@ -84,4 +84,15 @@ public class MainMenuTests : GameTest
         Assert.Equal(1000, Pref(TAGS.coinHas));
         Assert.Equal(500, Pref(TAGS.diamonHas));
     }
+
+    [Fact]
+    public void TheHostSaysWhatItCannotDoAndGoesOn()
+    {
+        foreach (var line in new[] { "jump", "click Foo.Bar", "click UIControl.Nope", "key Z", "frames x", "# a note" })
+            Assert.True(Commands.Execute(line));
+        Assert.Equal(new[] { "unknown command: jump", "no live Foo", "UIControl has no public method Nope()" },
+            output.ToString().Split('\n')[^6..^3]);
+        Assert.StartsWith("bad command: key Z", output.ToString().Split('\n')[^3]);
+        Assert.False(Commands.Execute("quit"));
+    }
 }

@@ -355,6 +355,10 @@ public class RunTests : GameTest
         PlayerPrefs.SetInt(TAGS.isOutfitTwo, 1);
         Win(7, m => m.counterKillMonster = 11, m => PlayerPrefs.SetInt(TAGS.currentOufit, 2));
         Win(7, m => { PlayerPrefs.SetInt(TAGS.currentOufit, 2); m.counterKillMonster = 7; }, m => m.counterKillMonster = 8);
+        PlayerPrefs.SetInt(TAGS.isOutfitOne, 1);
+        PlayerPrefs.SetInt(TAGS.isOutfitThree, 1);
+        Win(7, m => { PlayerPrefs.SetInt(TAGS.currentOufit, 1); m.counterKillMonster = 9; }, m => m.counterKillMonster = 10);
+        Win(7, m => { PlayerPrefs.SetInt(TAGS.currentOufit, 3); m.counterKillMonster = 5; }, m => m.counterKillMonster = 6);
     }
 
     [Fact]

@@ -150,7 +150,6 @@ namespace UnityEngine
         string state = "Idle";
 
         internal void AddTransition(string trigger, string toState) { transitions[trigger] = toState; }
-        internal string State { get { return state; } }
         internal object Parameter(string name) { return parameters.TryGetValue(name, out var v) ? v : null; }
 
         public void SetTrigger(string name) { triggers.Add(name); }
