@@ -36,12 +36,6 @@ namespace UnityEngine
             if (go != null) go.transform.root.gameObject.kept = true;
         }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            var go = original as GameObject ?? ((Component)(Object)original).gameObject;
-            return Instantiate(original, go.transform.position, go.transform.rotation);
-        }
-
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             var go = original as GameObject ?? ((Component)(Object)original).gameObject;
@@ -66,8 +60,6 @@ namespace UnityEngine
 
         public string tag = "Untagged";
         public int layer;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name)
         {
@@ -203,15 +195,13 @@ namespace UnityEngine
         internal bool invoke;
     }
 
-    public class YieldInstruction { }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public sealed class WaitForSecondsRealtime : YieldInstruction
+    public sealed class WaitForSecondsRealtime
     {
         internal readonly float seconds;
         public WaitForSecondsRealtime(float time) { seconds = time; }

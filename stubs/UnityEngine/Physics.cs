@@ -104,7 +104,6 @@ namespace UnityEngine
     {
         public Collider collider;
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
     }
 
     public class ControllerColliderHit
@@ -123,7 +122,6 @@ namespace UnityEngine
     {
         public Collider collider;
         public Vector3 point;
-        public float distance;
         public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
 
@@ -235,7 +233,7 @@ namespace UnityEngine
                 if (Slab(ray, min, max, out float enter) && enter > 0 && enter <= best)
                 {
                     best = enter;
-                    hitInfo = new RaycastHit { collider = c, distance = enter, point = ray.origin + ray.direction * enter };
+                    hitInfo = new RaycastHit { collider = c, point = ray.origin + ray.direction * enter };
                 }
             }
             return hitInfo.collider != null;
