@@ -41,10 +41,10 @@ internal static class Scenes
         return go;
     }
 
-    static BoxCollider Box(GameObject go, float y, float sx, float sy, float sz, bool trigger, float z = 0)
+    static BoxCollider Box(GameObject go, float y, float sx, float sy, float sz, bool trigger, float z = 0, float x = 0)
     {
         var box = go.AddComponent<BoxCollider>();
-        box.center = new Vector3(0, y, z);
+        box.center = new Vector3(x, y, z);
         box.size = new Vector3(sx, sy, sz);
         box.isTrigger = trigger;
         return box;
@@ -219,14 +219,15 @@ internal static class Scenes
         var segment = Obj(name, null, 0, Road, z);
         Obj("RevivePos", segment.transform, 0, 0, 2, TAGS.rivivePosTags);
         var road = Obj("Road", segment.transform);
-        Box(road, -0.5f, 3, 1, 200, false, 100).center = new Vector3(-3, -0.5f, 100);
-        Box(road, -0.5f, 3, 1, 200, false, 100);
+        void Strip(float lane, float from, float to) { Box(road, -0.5f, 3, 1, to - from, false, (from + to) / 2, lane); }
+        Strip(-3, 0, 200);
+        Strip(0, 0, 200);
         if (hazards)
         {
-            Box(road, -0.5f, 3, 1, 30, false, 15).center = new Vector3(3, -0.5f, 15);
-            Box(road, -0.5f, 3, 1, 160, false, 120).center = new Vector3(3, -0.5f, 120);
+            Strip(3, 0, 30);
+            Strip(3, 40, 200);
         }
-        else Box(road, -0.5f, 3, 1, 200, false, 100).center = new Vector3(3, -0.5f, 100);
+        else Strip(3, 0, 200);
         Box(Obj("Ground", segment.transform, tag: TAGS.groundEnv), -10.5f, 12, 1, 200, false, 100);
         for (int i = 0; i < 10; i++) Box(Obj("Coin", segment.transform, 0, 1, 20 + 15 * i, TAGS.pickupCoin), 0, 0.8f, 0.8f, 0.8f, true);
         foreach (float lane in new[] { -3f, 0f, 3f })

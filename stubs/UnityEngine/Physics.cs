@@ -67,7 +67,7 @@ namespace UnityEngine
             if (dy <= 0)
             {
                 float best = float.MinValue;
-                foreach (var other in Physics.Others(this).Where(o => o.Solid))
+                foreach (var other in Physics.SolidOthers(this))
                 {
                     other.Bounds(out Vector3 omin, out Vector3 omax);
                     if (Physics.Across(min, max, omin, omax) && omax.y <= min.y + 0.01f && omax.y >= min.y + dy - 0.01f && omax.y > best)
@@ -135,10 +135,11 @@ namespace UnityEngine
 
         static Collider[] Live() { return Engine.World().SelectMany(g => g.components.OfType<Collider>()).Where(c => c.Live).ToArray(); }
 
-        internal static IEnumerable<Collider> Others(Component self)
+        /// <summary>The solid colliders of the objects other than this one's.</summary>
+        internal static IEnumerable<Collider> SolidOthers(Component self)
         {
             var root = self.transform.root;
-            return Live().Where(c => c.transform.root != root);
+            return Live().Where(c => !c.isTrigger && c.transform.root != root);
         }
 
         /// <summary>Whether two boxes overlap across x and z, as one standing above the other.</summary>
@@ -203,7 +204,7 @@ namespace UnityEngine
                 }
                 body.fallSpeed += Gravity * deltaTime;
                 float drop = body.fallSpeed * deltaTime;
-                var others = Others(body).Where(o => o.Solid).ToArray();
+                var others = SolidOthers(body).ToArray();
                 foreach (var own in body.GetComponentsInChildren<Collider>().Where(c => c.Solid))
                 {
                     own.Bounds(out Vector3 min, out Vector3 max);
