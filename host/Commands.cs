@@ -121,12 +121,23 @@ internal static class Commands
             if (go.GetComponent<Scrollbar>() is Scrollbar bar) value = " size " + bar.size.ToString("0.00", Invariant);
             Console.WriteLine("  " + go.name + value);
         }
+        foreach (var go in Engine.World().Where(g => g.transform.parent == null && g.layer != Scenes.UiLayer && g.activeInHierarchy))
+        {
+            Vector3 at = go.transform.position;
+            float turn = go.transform.eulerAngles.y;
+            string line = string.Format(Invariant, "  {0} {1:0.00} {2:0.00} {3:0.00}", go.name, at.x, at.y, at.z);
+            if (Math.Abs(turn) >= 0.005f) line += " y rotation " + turn.ToString("0.00", Invariant);
+            if (go.GetComponent<Animator>() is Animator animator && !animator.enabled) line += " animator off";
+            if (go.GetComponent<GetListItem>() is GetListItem list) line += " list " + list.list.Length;
+            Console.WriteLine(line);
+        }
         var manager = UnityEngine.Object.FindObjectOfType<GameManager>();
         var player = GameObject.FindWithTag(TAGS.player)?.GetComponent<PlayerControl>();
         if (manager != null && player != null)
         {
             Vector3 p = player.transform.position;
             Console.WriteLine(string.Format(Invariant, "player {0:0.00} {1:0.00} {2:0.00}", p.x, p.y, p.z));
+            Console.WriteLine("outfit " + player.GetComponentsInChildren<Renderer>()[0].sharedMaterials[2].mainTexture?.name);
             Console.WriteLine("health " + player.heathPlayer.ToString(Invariant));
             Console.WriteLine("run " + (manager.gameStatus ? "on" : "off"));
         }
