@@ -298,7 +298,8 @@ internal static class Scenes
         }
     }
 
-    /// <summary>NoZombieLoop's road: passing SpawnNoZombie puts the other segment ahead.</summary>
+    /// <summary>NoZombieLoop's road: passing a segment's SpawnNoZombie puts the other segment ahead, 1
+    /// higher, so the player steps up onto it.</summary>
     static void NoZombieRoad(GameObject player)
     {
         var loop = Obj("NoZombieLoop", tag: "NoGeneratedZombie").AddComponent<NoZombieLoop>();
@@ -306,7 +307,9 @@ internal static class Scenes
         segments[0].tag = "ActivateMap";
         loop.loopRefabs = segments;
         loop.currentMap = segments[0];
-        Trigger("SpawnNoZombie", segments[0], 20, true).AddComponent<SpawnNoZombie>().currentMap = segments[0];
+        foreach (var segment in segments)
+            Trigger("SpawnNoZombie", segment, 20, true).AddComponent<SpawnNoZombie>().currentMap = segment;
+        player.GetComponent<CharacterController>().stepOffset = 1.2f;
     }
 
     /// <summary>CharControl's runner toward -z with GenerateInfinite, SpawnNext and SpawnPath.</summary>

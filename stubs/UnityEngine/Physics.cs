@@ -1,6 +1,6 @@
 // Stand-in for Unity's physics (not PhysX): axis-aligned boxes, trigger and collision messages when
-// boxes of different objects start or stop touching, a CharacterController that stands on solid boxes,
-// root Rigidbodies falling under gravity, and Physics.Raycast.
+// boxes of different objects start or stop touching, a CharacterController that stands on solid boxes
+// and steps up onto them, root Rigidbodies falling under gravity, and Physics.Raycast.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -54,8 +54,10 @@ namespace UnityEngine
     public class CharacterController : CapsuleCollider
     {
         public bool isGrounded { get; private set; }
+        public float stepOffset = 0.3f;
 
-        /// <summary>Moves the object, standing it on the top of a solid box of another object below it.</summary>
+        /// <summary>Moves the object, standing it on the top of a solid box of another object below its
+        /// feet or at most stepOffset above them.</summary>
         public void Move(Vector3 motion)
         {
             if (!enabled) return;
@@ -70,7 +72,7 @@ namespace UnityEngine
                 foreach (var other in Physics.SolidOthers(this))
                 {
                     other.Bounds(out Vector3 omin, out Vector3 omax);
-                    if (Physics.Across(min, max, omin, omax) && omax.y <= min.y + 0.01f && omax.y >= min.y + dy - 0.01f && omax.y > best)
+                    if (Physics.Across(min, max, omin, omax) && omax.y <= min.y + stepOffset + 0.01f && omax.y >= min.y + dy - 0.01f && omax.y > best)
                     {
                         best = omax.y;
                         ground = other;
