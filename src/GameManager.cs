@@ -244,7 +244,7 @@ public class GameManager : MonoBehaviour
                 camPosAfterDead.z -= offsetZCam;
             }
 
-            Camera.main.transform.position = Vector3.Lerp(Camera.main.transform.position, camPosAfterDead, 5f * Time.deltaTime);
+            Camera.main.transform.position = camPosAfterDead;
             
             if (playerControl.inShootZone)
             {

@@ -152,11 +152,14 @@ public class PlayerControl : MonoBehaviour
 
 						if (charControl.isGrounded) {
 									charAnim.SetBool (TAGS.groundAnim, true);
+									if (moveDirection.y < 0)
+										moveDirection.y = 0;
 						} else
 									charAnim.SetBool (TAGS.groundAnim, false);
 			
 						// Gravity builds up in moveDirection.y every frame while health is above
-						// 0. A jump replaces the value with jumpSpeed.
+						// 0, from rest again on each frame on the ground. A jump replaces the value
+						// with jumpSpeed.
 						if (heathPlayer > 0) {
 									moveDirection.y -= gravity * Time.deltaTime;
 								}
@@ -177,6 +180,7 @@ public class PlayerControl : MonoBehaviour
 		public void OnAnimatorIK ()
 		{
 
+			charAnim.SetIKPositionWeight (AvatarIKGoal.LeftHand, inShootZone ? 1 : 0);
 			if(inShootZone)
 			charAnim.SetIKPosition (AvatarIKGoal.LeftHand ,rightHandPosition.position );
 

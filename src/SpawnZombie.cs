@@ -32,8 +32,8 @@ public class SpawnZombie : MonoBehaviour
             float dist = Vector3.Distance(this.gameObject.transform.position, player.transform.position);
             if (dist >= 1f)
             {
-                CollisionHappened();
                 generated = true;
+                CollisionHappened();
             }
         }
     }

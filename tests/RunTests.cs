@@ -228,6 +228,9 @@ public class RunTests : GameTest
     {
         Play();
         Run("swipe right");
+        // Off the road's edge the fall starts from rest, however long the player ran.
+        RunUntil(() => Player.transform.position.y < Scenes.Road);
+        Assert.True(Player.transform.position.y > Scenes.Road - 0.1f);
         RunUntil(() => Manager.isPlayerDead);
         Assert.True(Player.isOnHoleZone);
         Assert.InRange(Z, 30, 40);

@@ -147,6 +147,7 @@ namespace UnityEngine
         readonly HashSet<string> triggers = new HashSet<string>();
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         readonly Dictionary<AvatarIKGoal, Vector3> ikPositions = new Dictionary<AvatarIKGoal, Vector3>();
+        readonly Dictionary<AvatarIKGoal, float> ikWeights = new Dictionary<AvatarIKGoal, float>();
         string state = "Idle";
 
         internal void AddTransition(string trigger, string toState) { transitions[trigger] = toState; }
@@ -158,6 +159,7 @@ namespace UnityEngine
         public void Play(string stateName, int layer) { state = stateName; }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(state); }
         public void SetIKPosition(AvatarIKGoal goal, Vector3 goalPosition) { ikPositions[goal] = goalPosition; }
+        public void SetIKPositionWeight(AvatarIKGoal goal, float value) { ikWeights[goal] = value; }
 
         internal void Step()
         {
