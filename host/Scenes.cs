@@ -158,7 +158,7 @@ internal static class Scenes
         controller.radius = 0.4f;
         controller.height = 1.6f;
         player.AddComponent<Rigidbody>();
-        player.AddComponent<Animator>().AddTransition(TAGS.startGame, TAGS.runNing);
+        player.AddComponent<Animator>().AddTransition(TAGS.startGame, TAGS.running);
         var control = player.AddComponent<PlayerControl>();
         for (int i = 0; i < 3; i++)
         {
@@ -240,7 +240,7 @@ internal static class Scenes
         if (hazards)
         {
             Box(Obj("Props", segment.transform, -3, 0, 35, TAGS.propsEnviroment), 1, 2, 2, 1, false);
-            Box(Obj("Hole", segment.transform, 3, 0, 30, TAGS.holdZone), -5, 3, 10, 10, true, 5);
+            Box(Obj("Hole", segment.transform, 3, 0, 30, TAGS.holeZone), -5, 3, 10, 10, true, 5);
             var tutorial = Obj("TutorialTrigger", segment.transform, 0, 0, 10);
             Box(tutorial, 2, 9, 4, 1, true);
             tutorial.AddComponent<TutorialScript>().tutorialPanel = tutorialPanel;
@@ -333,7 +333,7 @@ internal static class Scenes
         rig.transform.rotation = Quaternion.Euler(0, 90, 0);
         rig.AddComponent<CharacterController>().center = new Vector3(0, 1, 0);
         rig.AddComponent<Rigidbody>();
-        rig.AddComponent<Animator>().AddTransition(TAGS.startGame, TAGS.runNing);
+        rig.AddComponent<Animator>().AddTransition(TAGS.startGame, TAGS.running);
         for (int i = 0; i < 2; i++) Obj("Bone" + i, rig.transform).AddComponent<Rigidbody>();
         rig.AddComponent<TestRagdoll>();
         var prop = Obj("FallingProp", null, 0, 6, 0, TAGS.propsEnviroment);

@@ -60,7 +60,7 @@ public class DetectCollision : MonoBehaviour
     {
         if (GameManager.Instance.gameStatus)
         {
-            if (other.gameObject.tag == TAGS.holdZone)
+            if (other.gameObject.tag == TAGS.holeZone)
             {
                 charControl.TriggerInHoleZone();
                 SoundSystem.Instance.PlayOneShot(SoundSystem.Instance.fallSound);
@@ -97,7 +97,7 @@ public class DetectCollision : MonoBehaviour
     {
         // This is not gated by gameStatus, so leaving a hole zone is still reported after the run
         // has ended.
-        if (other.gameObject.tag == TAGS.holdZone)
+        if (other.gameObject.tag == TAGS.holeZone)
         {
             charControl.TriggerExitHoleZone();
         }

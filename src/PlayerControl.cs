@@ -140,7 +140,7 @@ public class PlayerControl : MonoBehaviour
 					charAnim.SetTrigger (TAGS.startGame);
 						// Forward speed and facing are applied only in the running state. In any
 						// other state moveDirection.z keeps its last value.
-						if (charAnim.GetCurrentAnimatorStateInfo (0).IsName (TAGS.runNing)) {
+						if (charAnim.GetCurrentAnimatorStateInfo (0).IsName (TAGS.running)) {
 							if (!stopMove) {
 								moveDirection.z = speedMove;
 							}

@@ -11,10 +11,7 @@ public class TAGS
 	public	static string  enemy = "Enemy";
 	public	static string  forestEnemy = "ForestEnemy";
 	public	static string  player = "Player";
-	/// <summary>
-	/// The field is named holdZone but holds the tag "Hole".
-	/// </summary>
-	public	static string  holdZone = "Hole";
+	public	static string  holeZone = "Hole";
 	public	static string  groundEnv = "Ground";
 	public  static string blood = "BloodEffect";
 	public  static string handHoldRockGolem = "HandHoldRock";
@@ -41,7 +38,7 @@ public class TAGS
 	/// SetBool calls have no effect.
 	/// </summary>
 	public static string startGame = "StartGame";
-	public static string runNing = "running";
+	public static string running = "running";
 	public static string groundAnim = "IsGround";
 	public static string jumpLeft = "LeftSide";
 	/// <summary>

@@ -36,7 +36,7 @@ public class TestRagdoll : MonoBehaviour {
 
 		}
 
-		if (charAnim.GetCurrentAnimatorStateInfo (0).IsName (TAGS.runNing)) {
+		if (charAnim.GetCurrentAnimatorStateInfo (0).IsName (TAGS.running)) {
 			Vector3 rotateChar = new Vector3 (0, 0, 0);
 			transform.rotation = Quaternion.Euler (rotateChar);
 		}
@@ -53,7 +53,7 @@ public class TestRagdoll : MonoBehaviour {
 
 	void OnTriggerEnter (Collider other)
 	{
-		if (other.gameObject.tag == TAGS.holdZone && charControl.isGrounded ) {
+		if (other.gameObject.tag == TAGS.holeZone && charControl.isGrounded ) {
 			charAnim.enabled = false;
 		}
 	}
