@@ -373,7 +373,7 @@ public class GameManager : MonoBehaviour
         playerControl.GetComponent<Animator>().enabled = true;
 
         GameObject.FindWithTag("WatchVideo").SetActive(false);
-        playerControl.GetComponent<Animator>().Play("running", 0);
+        playerControl.GetComponent<Animator>().Play(TAGS.running, 0);
         yield return new WaitForSecondsRealtime(2.5f);
         Time.timeScale = 1f;
         gameStatus = true;
@@ -1044,7 +1044,7 @@ public class GameManager : MonoBehaviour
         {
             item.SetActive(true);
             item.gameObject.GetComponent<EnemyControl>().go = false;
-            item.gameObject.GetComponent<Animator>().SetFloat("Health", 100);
+            item.gameObject.GetComponent<Animator>().SetFloat(TAGS.loseHealth, 100);
             item.gameObject.GetComponent<EnemyControl>().health = 100;
             item.gameObject.GetComponent<EnemyControl>().isEnemyDead = false;
             item.gameObject.GetComponent<EnemyControl>().alreadyThrow = false;
@@ -1055,7 +1055,7 @@ public class GameManager : MonoBehaviour
         {
             item.SetActive(true);
             item.gameObject.GetComponent<EnemyControl>().go = false;
-            item.gameObject.GetComponent<Animator>().SetFloat("Health", 100);
+            item.gameObject.GetComponent<Animator>().SetFloat(TAGS.loseHealth, 100);
             item.gameObject.GetComponent<EnemyControl>().health = 100;
             item.gameObject.GetComponent<EnemyControl>().isEnemyDead = false;
             item.gameObject.GetComponent<EnemyControl>().alreadyThrow = false;

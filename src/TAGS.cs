@@ -59,9 +59,6 @@ public class TAGS
 		
 	//Enemy
 	public static string roarEnemy = "Roar";
-	/// <summary>
-	/// This is the same "Damage" string that ShootGun also sets as a literal.
-	/// </summary>
 	public static string beingHit = "Damage";
 	public static string loseHealth = "Health";
 	public static string AIwalk = "Walk";

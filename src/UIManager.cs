@@ -312,7 +312,7 @@ public class UIManager : MonoBehaviour
         isPressWatch = true;
         StopAllCoroutines();
         fillImage.fillAmount = 1.0f;
-        GameObject.FindGameObjectWithTag("Player").GetComponent<Animator>().SetBool(TAGS.deathInShootZone, false);
+        GameObject.FindGameObjectWithTag(TAGS.player).GetComponent<Animator>().SetBool(TAGS.deathInShootZone, false);
 
 
     }
