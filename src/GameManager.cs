@@ -96,7 +96,7 @@ public class GameManager : MonoBehaviour
     [HideInInspector] public bool showingDialog;
     public bool loseSoon;
 
-    public Transform a;
+    public Transform nearestRevivePoint;
     public static GameManager Instance
     {
         get
@@ -269,8 +269,8 @@ public class GameManager : MonoBehaviour
             else if (!isPlayerWin)
             {
                 StartCoroutine(WaitToShowVideoWatch());
-                a = FindNearestRevivePoint(posRevive);
-                Debug.Log(a.name);
+                nearestRevivePoint = FindNearestRevivePoint(posRevive);
+                Debug.Log(nearestRevivePoint.name);
             }
             else if (isPlayerWin)
             {

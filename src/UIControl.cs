@@ -86,13 +86,13 @@ public class UIControl : MonoBehaviour
 	{
 		int currentDiamond = PlayerPrefs.GetInt (TAGS.diamonHas);
 		// Adds 500 to the stored diamonds. A missing key starts from 0.
-		PlayerPrefs.SetInt (TAGS.diamonHas, currentDiamond = currentDiamond + 500);
+		PlayerPrefs.SetInt (TAGS.diamonHas, currentDiamond + 500);
 	}
 	
 	public void CheatCoin ()
 	{
 		int currentCoin = PlayerPrefs.GetInt (TAGS.coinHas);
-		PlayerPrefs.SetInt (TAGS.coinHas, currentCoin = currentCoin + 500);
+		PlayerPrefs.SetInt (TAGS.coinHas, currentCoin + 500);
 	}
 	
 	public void LoadMenu ()

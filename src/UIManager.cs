@@ -580,11 +580,11 @@ public class UIManager : MonoBehaviour
                     // The best time is stored in seconds and uses the same m:ss format as
                     // _timeRun. Example: 75.4 seconds shows "1:15". A missing key reads as 0 and
                     // shows "0:00".
-                    float b = PlayerPrefs.GetFloat(TAGS.bestTimeSurvive);
-                    int minutesB = Mathf.FloorToInt(b / 60F);
-                    int timeBestNotFormat = Mathf.FloorToInt(b - (minutesB * 60));
+                    float bestTimeSurvive = PlayerPrefs.GetFloat(TAGS.bestTimeSurvive);
+                    int minutesB = Mathf.FloorToInt(bestTimeSurvive / 60F);
+                    int timeBestNotFormat = Mathf.FloorToInt(bestTimeSurvive - (minutesB * 60));
                     string bestTime = string.Format("{0:0}:{1:00}", minutesB, timeBestNotFormat);
-                    Debug.Log(b.ToString());
+                    Debug.Log(bestTimeSurvive.ToString());
                     textMission.text = "Try to survive to get the best time compare to your best time from mission 1 to 8: " + bestTime; missionObjectiveBeforePlay.text = "Try to survive to get the best time compare to your best time from mission 1 to 8: " + bestTime;
                     break;
                 case 10:
@@ -734,9 +734,7 @@ public class UIManager : MonoBehaviour
                 if (!isPressPause)
                 {
                     
-                        // The GameManager lookup is compared with false, so this branch runs only
-                        // when one is found.
-                        if (FindObjectOfType<GameManager>() != false)
+                        if (FindObjectOfType<GameManager>() != null)
                         {
 
                             if (GameManager.Instance.gameStatus == false && GameManager.Instance.isPlayerDead == false)
@@ -904,7 +902,7 @@ public class UIManager : MonoBehaviour
         seconds = Mathf.FloorToInt(timeRun - (minutes * 60));
         string _time = string.Format("{0:0}:{1:00}",
                                      minutes, seconds);
-        textTime.text = _time.ToString();
+        textTime.text = _time;
     }
 
 
@@ -1352,29 +1350,29 @@ public class UIManager : MonoBehaviour
             if (PlayerPrefs.GetInt(TAGS.playerDelayAttackGear) == 1)
             {
 
-                int i1 = PlayerPrefs.GetInt(TAGS.coinHas); PlayerPrefs.SetInt(TAGS.coinHas, i1 -= 125);
+                PlayerPrefs.SetInt(TAGS.coinHas, PlayerPrefs.GetInt(TAGS.coinHas) - 125);
 
             }
             else if (PlayerPrefs.GetInt(TAGS.playerDelayAttackGear) == 2)
             {
 
-                int i1 = PlayerPrefs.GetInt(TAGS.coinHas); PlayerPrefs.SetInt(TAGS.coinHas, i1 -= 150);
+                PlayerPrefs.SetInt(TAGS.coinHas, PlayerPrefs.GetInt(TAGS.coinHas) - 150);
             }
 
             else if (PlayerPrefs.GetInt(TAGS.playerDelayAttackGear) == 3)
             {
 
-                int i1 = PlayerPrefs.GetInt(TAGS.coinHas); PlayerPrefs.SetInt(TAGS.coinHas, i1 -= 175);
+                PlayerPrefs.SetInt(TAGS.coinHas, PlayerPrefs.GetInt(TAGS.coinHas) - 175);
             }
 
             else if (PlayerPrefs.GetInt(TAGS.playerDelayAttackGear) == 4)
             {
-                int i1 = PlayerPrefs.GetInt(TAGS.coinHas); PlayerPrefs.SetInt(TAGS.coinHas, i1 -= 200);
+                PlayerPrefs.SetInt(TAGS.coinHas, PlayerPrefs.GetInt(TAGS.coinHas) - 200);
             }
 
             else if (PlayerPrefs.GetInt(TAGS.playerDelayAttackGear) == 5)
             {
-                int i1 = PlayerPrefs.GetInt(TAGS.coinHas); PlayerPrefs.SetInt(TAGS.coinHas, i1 -= 250);
+                PlayerPrefs.SetInt(TAGS.coinHas, PlayerPrefs.GetInt(TAGS.coinHas) - 250);
             }
         }
         //Blood
@@ -1384,29 +1382,29 @@ public class UIManager : MonoBehaviour
             if (PlayerPrefs.GetInt(TAGS.playerBloodGear) == 1)
             {
 
-                int i1 = PlayerPrefs.GetInt(TAGS.coinHas); PlayerPrefs.SetInt(TAGS.coinHas, i1 -= 125);
+                PlayerPrefs.SetInt(TAGS.coinHas, PlayerPrefs.GetInt(TAGS.coinHas) - 125);
 
             }
             else if (PlayerPrefs.GetInt(TAGS.playerBloodGear) == 2)
             {
 
-                int i1 = PlayerPrefs.GetInt(TAGS.coinHas); PlayerPrefs.SetInt(TAGS.coinHas, i1 -= 150);
+                PlayerPrefs.SetInt(TAGS.coinHas, PlayerPrefs.GetInt(TAGS.coinHas) - 150);
             }
 
             else if (PlayerPrefs.GetInt(TAGS.playerBloodGear) == 3)
             {
 
-                int i1 = PlayerPrefs.GetInt(TAGS.coinHas); PlayerPrefs.SetInt(TAGS.coinHas, i1 -= 175);
+                PlayerPrefs.SetInt(TAGS.coinHas, PlayerPrefs.GetInt(TAGS.coinHas) - 175);
             }
 
             else if (PlayerPrefs.GetInt(TAGS.playerBloodGear) == 4)
             {
-                int i1 = PlayerPrefs.GetInt(TAGS.coinHas); PlayerPrefs.SetInt(TAGS.coinHas, i1 -= 200);
+                PlayerPrefs.SetInt(TAGS.coinHas, PlayerPrefs.GetInt(TAGS.coinHas) - 200);
             }
 
             else if (PlayerPrefs.GetInt(TAGS.playerBloodGear) == 5)
             {
-                int i1 = PlayerPrefs.GetInt(TAGS.coinHas); PlayerPrefs.SetInt(TAGS.coinHas, i1 -= 250);
+                PlayerPrefs.SetInt(TAGS.coinHas, PlayerPrefs.GetInt(TAGS.coinHas) - 250);
             }
         }
         //Magnet
@@ -1416,29 +1414,29 @@ public class UIManager : MonoBehaviour
             if (PlayerPrefs.GetInt(TAGS.playerMagnetGear) == 1)
             {
 
-                int i1 = PlayerPrefs.GetInt(TAGS.coinHas); PlayerPrefs.SetInt(TAGS.coinHas, i1 -= 125);
+                PlayerPrefs.SetInt(TAGS.coinHas, PlayerPrefs.GetInt(TAGS.coinHas) - 125);
 
             }
             else if (PlayerPrefs.GetInt(TAGS.playerMagnetGear) == 2)
             {
 
-                int i1 = PlayerPrefs.GetInt(TAGS.coinHas); PlayerPrefs.SetInt(TAGS.coinHas, i1 -= 150);
+                PlayerPrefs.SetInt(TAGS.coinHas, PlayerPrefs.GetInt(TAGS.coinHas) - 150);
             }
 
             else if (PlayerPrefs.GetInt(TAGS.playerMagnetGear) == 3)
             {
 
-                int i1 = PlayerPrefs.GetInt(TAGS.coinHas); PlayerPrefs.SetInt(TAGS.coinHas, i1 -= 175);
+                PlayerPrefs.SetInt(TAGS.coinHas, PlayerPrefs.GetInt(TAGS.coinHas) - 175);
             }
 
             else if (PlayerPrefs.GetInt(TAGS.playerMagnetGear) == 4)
             {
-                int i1 = PlayerPrefs.GetInt(TAGS.coinHas); PlayerPrefs.SetInt(TAGS.coinHas, i1 -= 200);
+                PlayerPrefs.SetInt(TAGS.coinHas, PlayerPrefs.GetInt(TAGS.coinHas) - 200);
             }
 
             else if (PlayerPrefs.GetInt(TAGS.playerMagnetGear) == 5)
             {
-                int i1 = PlayerPrefs.GetInt(TAGS.coinHas); PlayerPrefs.SetInt(TAGS.coinHas, i1 -= 250);
+                PlayerPrefs.SetInt(TAGS.coinHas, PlayerPrefs.GetInt(TAGS.coinHas) - 250);
             }
         }
         else
@@ -1449,29 +1447,29 @@ public class UIManager : MonoBehaviour
             if (PlayerPrefs.GetInt(TAGS.playerSpeedGear) == 1)
             {
 
-                int i1 = PlayerPrefs.GetInt(TAGS.coinHas); PlayerPrefs.SetInt(TAGS.coinHas, i1 -= 125);
+                PlayerPrefs.SetInt(TAGS.coinHas, PlayerPrefs.GetInt(TAGS.coinHas) - 125);
 
             }
             else if (PlayerPrefs.GetInt(TAGS.playerSpeedGear) == 2)
             {
 
-                int i1 = PlayerPrefs.GetInt(TAGS.coinHas); PlayerPrefs.SetInt(TAGS.coinHas, i1 -= 150);
+                PlayerPrefs.SetInt(TAGS.coinHas, PlayerPrefs.GetInt(TAGS.coinHas) - 150);
             }
 
             else if (PlayerPrefs.GetInt(TAGS.playerSpeedGear) == 3)
             {
 
-                int i1 = PlayerPrefs.GetInt(TAGS.coinHas); PlayerPrefs.SetInt(TAGS.coinHas, i1 -= 175);
+                PlayerPrefs.SetInt(TAGS.coinHas, PlayerPrefs.GetInt(TAGS.coinHas) - 175);
             }
 
             else if (PlayerPrefs.GetInt(TAGS.playerSpeedGear) == 4)
             {
-                int i1 = PlayerPrefs.GetInt(TAGS.coinHas); PlayerPrefs.SetInt(TAGS.coinHas, i1 -= 200);
+                PlayerPrefs.SetInt(TAGS.coinHas, PlayerPrefs.GetInt(TAGS.coinHas) - 200);
             }
 
             else if (PlayerPrefs.GetInt(TAGS.playerSpeedGear) == 5)
             {
-                int i1 = PlayerPrefs.GetInt(TAGS.coinHas); PlayerPrefs.SetInt(TAGS.coinHas, i1 -= 250);
+                PlayerPrefs.SetInt(TAGS.coinHas, PlayerPrefs.GetInt(TAGS.coinHas) - 250);
             }
         }
     }
@@ -1556,8 +1554,7 @@ public class UIManager : MonoBehaviour
             // marked owned and currentOufit becomes 1. Example: 70 diamonds leave 20.
             if (PlayerPrefs.GetInt(TAGS.isOutfitOne) == 0 && PlayerPrefs.GetInt(TAGS.diamonHas) >= 50)
             {
-                int diamondHad = PlayerPrefs.GetInt(TAGS.diamonHas);
-                PlayerPrefs.SetInt(TAGS.diamonHas, diamondHad -= 50);
+                PlayerPrefs.SetInt(TAGS.diamonHas, PlayerPrefs.GetInt(TAGS.diamonHas) - 50);
                 PlayerPrefs.SetInt(TAGS.isOutfitOne, 1); PlayerPrefs.SetInt(TAGS.currentOufit, 1);
                 UpdateOutfit();
                 UpdateStore();
@@ -1583,8 +1580,7 @@ public class UIManager : MonoBehaviour
             // the "100" label shown by UpdateStore.
             if (PlayerPrefs.GetInt(TAGS.isOutfitTwo) == 0 && PlayerPrefs.GetInt(TAGS.diamonHas) >= 100)
             {
-                int diamondHad = PlayerPrefs.GetInt(TAGS.diamonHas);
-                PlayerPrefs.SetInt(TAGS.diamonHas, diamondHad -= 100);
+                PlayerPrefs.SetInt(TAGS.diamonHas, PlayerPrefs.GetInt(TAGS.diamonHas) - 100);
                 PlayerPrefs.SetInt(TAGS.isOutfitTwo, 1); PlayerPrefs.SetInt(TAGS.currentOufit, 2);
                 UpdateOutfit();
                 UpdateStore();
@@ -1610,8 +1606,7 @@ public class UIManager : MonoBehaviour
             // the "125" label shown by UpdateStore.
             if (PlayerPrefs.GetInt(TAGS.isOutfitThree) == 0 && PlayerPrefs.GetInt(TAGS.diamonHas) >= 125)
             {
-                int diamondHad = PlayerPrefs.GetInt(TAGS.diamonHas);
-                PlayerPrefs.SetInt(TAGS.diamonHas, diamondHad -= 125);
+                PlayerPrefs.SetInt(TAGS.diamonHas, PlayerPrefs.GetInt(TAGS.diamonHas) - 125);
                 PlayerPrefs.SetInt(TAGS.isOutfitThree, 1); PlayerPrefs.SetInt(TAGS.currentOufit, 3);
                 UpdateOutfit();
                 UpdateStore();
