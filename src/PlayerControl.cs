@@ -295,7 +295,6 @@ public class PlayerControl : MonoBehaviour
 							hit.transform.gameObject.GetComponent<Animator> ().SetTrigger (TAGS.beingHit);
 							hit.transform.gameObject.GetComponent<EnemyControl> ().GetHit ();
 							hit.transform.gameObject.GetComponent<Animator> ().SetBool ("IsHit", true);
-							hit.transform.gameObject.GetComponent<Animator> ().SetTrigger (TAGS.beingHit);
 					
 						}
 						if (hit.collider.tag == TAGS.rockEnemy) {
